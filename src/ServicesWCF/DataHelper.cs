@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Reflection;
+using bookstore.Data;
+using bookstore.Data.DTOs;
+
+namespace bookstore.ServicesWCF
+{
+    public static class DataHelper
+    {
+        public static IEnumerable<System.Type> GetKnownTypes(ICustomAttributeProvider provider)
+        {
+            return new List<System.Type>
+            {
+                typeof (Book),
+                typeof (Author),
+                typeof (User),
+                typeof (BookWithAuthors)
+            };
+        }
+    }
+}
