@@ -1,3 +1,7 @@
+[assembly: System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+[assembly: System.Data.Objects.DataClasses.EdmRelationshipAttribute("bookstore", "AuthorBook", "Author", System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(bookstore.Data.Author), "Book", System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(bookstore.Data.Book))]
+[assembly: System.Data.Objects.DataClasses.EdmRelationshipAttribute("bookstore", "UserBook", "User", System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(bookstore.Data.User), "Book", System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(bookstore.Data.Book))]
+
 namespace bookstore.Data
 {
     using System;

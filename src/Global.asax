@@ -1,0 +1,1 @@
+<%@ Application Inherits="bookstore.Global" Language="C#" %>
