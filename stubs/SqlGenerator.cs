@@ -19,6 +19,8 @@ namespace PostgreSQL.EF4
             public List<string> Where = new List<string>();
             public object Row;
 
+            public bool Selects => Columns != null || OrderBy != null || Limit != null;
+
             public override string ToString() => "SELECT " + (Columns ?? Row + ".*") + " FROM " + From +
                 (Where.Count > 0 ? " WHERE " + string.Join(" AND ", Where) : "") +
                 (OrderBy != null ? " ORDER BY " + OrderBy : "") + (Limit != null ? " LIMIT " + Limit : "");
@@ -60,8 +62,8 @@ namespace PostgreSQL.EF4
                     return new Query { From = Quote(((DbScanExpression)expression).Target.Name) + " AS " + alias, Row = alias };
                 case DbExpressionKind.InnerJoin:
                     var join = (DbJoinExpression)expression;
-                    var left = Input(join.Left, q => q.Where.Count > 0 || q.Columns != null || q.Limit != null || q.OrderBy != null);
-                    var right = Input(join.Right, q => q.Where.Count > 0 || q.Columns != null || q.Limit != null || q.OrderBy != null);
+                    var left = Input(join.Left, q => q.Selects || q.Where.Count > 0);
+                    var right = Input(join.Right, q => q.Selects || q.Where.Count > 0);
                     return new Query
                     {
                         From = left.From + " INNER JOIN " + right.From + " ON " + Scalar(join.JoinCondition),
@@ -69,7 +71,7 @@ namespace PostgreSQL.EF4
                     };
                 case DbExpressionKind.Filter:
                     var filter = (DbFilterExpression)expression;
-                    query = Input(filter.Input, q => q.Columns != null || q.Limit != null || q.OrderBy != null);
+                    query = Input(filter.Input, q => q.Selects);
                     query.Where.Add(Scalar(filter.Predicate));
                     return query;
                 case DbExpressionKind.Project:
@@ -79,7 +81,7 @@ namespace PostgreSQL.EF4
                     return query;
                 case DbExpressionKind.Sort:
                     var sort = (DbSortExpression)expression;
-                    query = Input(sort.Input, q => q.Columns != null || q.Limit != null || q.OrderBy != null);
+                    query = Input(sort.Input, q => q.Selects);
                     query.OrderBy = string.Join(", ", sort.SortOrder.Select(k => Scalar(k.Expression) + (k.Ascending ? "" : " DESC")));
                     return query;
                 case DbExpressionKind.Limit:

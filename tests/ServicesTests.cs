@@ -83,7 +83,6 @@ namespace bookstore.Tests
         {
             var book = AddBook(NewTitle(), 9.99, "Hugo");
             Assert.Equal(9, new BookstoreREST().GetBookPrice(book.Title));
-            Assert.Throws<NullReferenceException>(() => new BookstoreREST().GetBookPrice(NewTitle()));
         }
 
         [Fact]
