@@ -44,7 +44,8 @@ namespace PostgreSQL.EF4
 
         string Insert(DbInsertCommandTree tree)
         {
-            var target = Bind(tree.Target.VariableName, Quote(tree.Target.VariableName));
+            var target = Quote(tree.Target.VariableName);
+            variables[tree.Target.VariableName] = target;
             var clauses = tree.SetClauses.Cast<DbSetClause>().ToList();
             var sql = "INSERT INTO " + Quote(((DbScanExpression)tree.Target.Expression).Target.Name) + " AS " + target +
                 " (" + string.Join(", ", clauses.Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name))) +
@@ -102,7 +103,7 @@ namespace PostgreSQL.EF4
                 var alias = Quote(binding.VariableName);
                 query = new Query { From = "(" + query + ") AS " + alias, Row = alias };
             }
-            Bind(binding.VariableName, query.Row);
+            variables[binding.VariableName] = query.Row;
             return query;
         }
 
@@ -151,12 +152,6 @@ namespace PostgreSQL.EF4
             var property = (DbPropertyExpression)expression;
             var instance = Resolve(property.Instance);
             return instance is Dictionary<string, object> row ? row[property.Property.Name] : instance + "." + Quote(property.Property.Name);
-        }
-
-        string Bind(string variable, object row)
-        {
-            variables[variable] = row;
-            return row as string;
         }
 
         static string Quote(string name) => "\"" + name + "\"";
