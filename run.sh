@@ -5,7 +5,11 @@ set -e
 cd "$(dirname "$0")"
 dpkg -s mono-complete mono-fastcgi-server4 nginx-light postgresql >/dev/null 2>&1 ||
   { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx-light postgresql; }
-pg_ctlcluster 15 main status >/dev/null || pg_ctlcluster 15 main start
+for i in $(seq 30); do # a server still going down or coming up may not answer yet
+  pg_isready -q && break
+  pg_ctlcluster 15 main start || true
+  sleep 1
+done
 if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname = 'bookstore'\"" | grep -q 1; then
   su postgres -c "psql -c \"CREATE ROLE bookstore LOGIN PASSWORD 'bookstore'\" -c 'CREATE DATABASE bookstore OWNER bookstore'"
   PGPASSWORD=bookstore psql -h localhost -U bookstore -d bookstore -v ON_ERROR_STOP=1 -f src/Data/bookstore.sql
