@@ -79,10 +79,10 @@ namespace bookstore.Tests
         }
 
         [Fact]
-        public void RestGetBookPriceTruncatesToInteger()
+        public void RestGetBookPriceKeepsCents()
         {
             var book = AddBook(NewTitle(), 9.99, "Hugo");
-            Assert.Equal(9, new BookstoreREST().GetBookPrice(book.Title));
+            Assert.Equal(9.99, new BookstoreREST().GetBookPrice(book.Title));
         }
 
         [Fact]

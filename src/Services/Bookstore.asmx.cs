@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;
+using System.Web.Services.Protocols;
 using System.Data.Objects;
 using bookstore.Data;
 using System.ComponentModel;
@@ -56,6 +57,8 @@ namespace bookstore.Services
                         select a;
 
             var author = query.FirstOrDefault();
+            if (author == null)
+                throw new SoapException("No author with id " + authorId, SoapException.ClientFaultCode);
 
             //se veut l'equivalence entre le bouquin et l'auteur
             book.Authors.Add(author);
@@ -77,6 +80,8 @@ namespace bookstore.Services
                          select u;
 
             var user = query2.FirstOrDefault();
+            if (book == null || user == null)
+                throw new SoapException("No book with id " + bookId + " or no user with id " + userId, SoapException.ClientFaultCode);
 
             user.Books.Add(book);
 

@@ -1,5 +1,6 @@
 using System.Data.Objects;
 using System.Linq;
+using System.ServiceModel.Web;
 using bookstore.Data;
 
 namespace bookstore.ServicesREST
@@ -38,13 +39,19 @@ namespace bookstore.ServicesREST
             return list.FirstOrDefault();
         }
 
-        public int GetBookPrice(string title)
+        public double GetBookPrice(string title)
         {
             var list = from b in bookSet
                        where b.Title.Equals(title)
                        select b;
 
-            return (int)list.FirstOrDefault().Price;
+            var book = list.FirstOrDefault();
+            if (book == null)
+            {
+                WebOperationContext.Current.OutgoingResponse.SetStatusAsNotFound();
+                return 0;
+            }
+            return book.Price;
         }
 
         public void buyBook(string username, string title)
@@ -61,6 +68,11 @@ namespace bookstore.ServicesREST
 
             var book = book_list.FirstOrDefault();
             var user = user_list.FirstOrDefault();
+            if (book == null || user == null)
+            {
+                WebOperationContext.Current.OutgoingResponse.SetStatusAsNotFound();
+                return;
+            }
 
             book.Users.Add(user);
 

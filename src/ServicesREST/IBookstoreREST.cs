@@ -22,7 +22,7 @@ namespace bookstore.ServicesREST
 
         [OperationContract(Name = "GetBookPrice")]
         [WebGet(UriTemplate = "/books/price/{title}", ResponseFormat = WebMessageFormat.Json)]
-        int GetBookPrice(String title);
+        double GetBookPrice(String title);
 
         [OperationContract(Name = "BuyBook")]
         [WebInvoke(Method = "POST", UriTemplate = "/buyBook/{username}/{bookTitle}")]
