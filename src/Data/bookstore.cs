@@ -183,16 +183,16 @@ namespace bookstore.Data
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
-        partial void IdChanging(global::System.Int32 value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Int32 value);
+        partial void OnIdChanged();
         
         private global::System.String _FirstName;
         /// <summary>
@@ -315,16 +315,16 @@ namespace bookstore.Data
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
-        partial void IdChanging(global::System.Int32 value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Int32 value);
+        partial void OnIdChanged();
         
         private global::System.String _Title;
         /// <summary>
@@ -467,16 +467,16 @@ namespace bookstore.Data
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
-        partial void IdChanging(global::System.Int32 value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Int32 value);
+        partial void OnIdChanged();
         
         private global::System.String _Username;
         /// <summary>
