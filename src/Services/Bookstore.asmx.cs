@@ -69,17 +69,17 @@ namespace bookstore.Services
         [WebMethod]
         public void BuyBook(int bookId, int userId)
         {
-            var query = from b in bookSet
-                        where b.Id == bookId
-                        select b;
+            var bookQuery = from b in bookSet
+                            where b.Id == bookId
+                            select b;
 
-            var book = query.FirstOrDefault();
+            var book = bookQuery.FirstOrDefault();
 
-            var query2 = from u in userSet
-                         where u.Id == userId
-                         select u;
+            var userQuery = from u in userSet
+                            where u.Id == userId
+                            select u;
 
-            var user = query2.FirstOrDefault();
+            var user = userQuery.FirstOrDefault();
             if (book == null || user == null)
                 throw new SoapException("No book with id " + bookId + " or no user with id " + userId, SoapException.ClientFaultCode);
 
